@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using MivaDex.CloudPrnt.CpMessage;
+using Xunit;
+
+namespace MivaDex.CloudPrnt.Tests
+{
+	public class PollResponseTests
+	{
+		[Fact]
+		public void ReplyJsonLeavesOutNullsAndUsesWireNames()
+		{
+			var reply = new PollResponse
+			{
+				jobReady = true,
+				clientAction = new List<ClientActionRequest> { new ClientActionRequest(ClientActions.PageInfo, "") }
+			};
+
+			Assert.Equal(@"{""jobReady"":true,""clientAction"":[{""request"":""PAGE_INFO"",""options"":""""}]}", reply.ToJson());
+		}
+
+		[Fact]
+		public void ClientActionNamesMap()
+		{
+			Assert.Equal("", ClientActionRequest.ClientActionRequestString(ClientActions.Other));
+			Assert.Equal(ClientActions.PageInfo, ClientActionRequest.ClientActionFromRequestString("pageinfo"));
+			Assert.Equal(ClientActions.Other, new ClientActionRequest("NOT_AN_ACTION", "").Type);
+		}
+	}
+}
