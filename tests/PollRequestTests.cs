@@ -48,6 +48,19 @@ namespace MivaDex.CloudPrnt.Tests
 		}
 
 		[Fact]
+		public void PageInfoResultGivesPageInfo()
+		{
+			var poll = PollRequest.FromJson(@"{ ""clientAction"": [ { ""request"": ""PAGE_INFO"",
+				""result"": { ""paperWidth"": ""80"", ""printWidth"": ""72"", ""horizontalResolution"": ""8"", ""verticalResolution"": ""8"" } } ] }");
+
+			var result = poll.clientAction[0];
+			Assert.Equal(ClientActions.PageInfo, result.Type);
+			var page = Assert.IsType<PageInfo>(result.GetResultObject());
+			Assert.Equal(80, page.PaperWidthMM);
+			Assert.Equal(72, page.PrintWidthMM);
+		}
+
+		[Fact]
 		public void InvalidJsonGivesWrappedException()
 		{
 			var ex = Assert.Throws<Exception>(() => PollRequest.FromJson("{ \"status\": "));

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MivaDex.CloudPrnt.CpMessage;
 using Xunit;
@@ -19,10 +20,13 @@ namespace MivaDex.CloudPrnt.Tests
 		}
 
 		[Fact]
-		public void ClientActionNamesMap()
+		public void EveryClientActionSurvivesItsWireName()
 		{
+			foreach (ClientActions action in Enum.GetValues(typeof(ClientActions)))
+			{
+				Assert.Equal(action, new ClientActionRequest(action, "").Type);
+			}
 			Assert.Equal("", ClientActionRequest.ClientActionRequestString(ClientActions.Other));
-			Assert.Equal(ClientActions.PageInfo, ClientActionRequest.ClientActionFromRequestString("pageinfo"));
 			Assert.Equal(ClientActions.Other, new ClientActionRequest("NOT_AN_ACTION", "").Type);
 		}
 	}

@@ -113,6 +113,15 @@ namespace MivaDex.CloudPrnt.Tests
 		}
 
 		[Fact]
+		public void StreamJobIsSentExactly()
+		{
+			var input = new byte[] { 0x48, 0x65, 0x6C, 0x6C, 0x6F, 0x2C, 0x20, 0x61, 0x6C, 0x6C };
+			var output = new MemoryStream();
+			new TextDoc(new MemoryStream(input)).convertTo("text/plain", output);
+			Assert.Equal(input, output.ToArray());
+		}
+
+		[Fact]
 		public void ErrorPaths()
 		{
 			Assert.Throws<NotSupportedException>(() => new TextDoc("").convertTo("text/plain", new MemoryStream()));

@@ -60,12 +60,11 @@ namespace MivaDex.CloudPrnt.CpMessage
 		}
 
 		/// <summary>
-		/// Expects lower-case names without underscores, so the upper-case strings produced above
-		/// map back to Other unless normalised first.
+		/// Ignores case and underscores, so the wire names produced above map back to their actions.
 		/// </summary>
 		public static ClientActions ClientActionFromRequestString(string request)
 		{
-			switch (request)
+			switch (request?.Replace("_", "").ToLowerInvariant())
 			{
 				case "clienttype":
 					return ClientActions.ClientType;

@@ -215,12 +215,11 @@ namespace MivaDex.CloudPrnt.Documents
 		// Reads all of the data from the input stream and returns it as a byte array
 		private byte[] convertOutputStreamToBytes(Stream input)
 		{
-			// The whole input is buffered in memory; GetBuffer returns the internal array, which
-			// can be longer than the data copied.
+			// The whole input is buffered in memory; only the bytes read are returned.
 			MemoryStream ms = new MemoryStream();
 			long lenRemaining = input.Length;
 			input.CopyTo(ms);
-			return ms.GetBuffer();
+			return ms.ToArray();
 		}
 
 		// Returns the supported output formats
