@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using MivaDex.CloudPrnt.Documents;
 using Xunit;
@@ -118,6 +119,15 @@ namespace MivaDex.CloudPrnt.Tests
 			var input = new byte[] { 0x48, 0x65, 0x6C, 0x6C, 0x6F, 0x2C, 0x20, 0x61, 0x6C, 0x6C };
 			var output = new MemoryStream();
 			new TextDoc(new MemoryStream(input)).convertTo("text/plain", output);
+			Assert.Equal(input, output.ToArray());
+
+			// A stream that cannot seek, as a request body is, has no Length.
+			var compressed = new MemoryStream();
+			using (var zip = new GZipStream(compressed, CompressionMode.Compress, true))
+				zip.Write(input, 0, input.Length);
+			compressed.Position = 0;
+			output = new MemoryStream();
+			new TextDoc(new GZipStream(compressed, CompressionMode.Decompress)).convertTo("text/plain", output);
 			Assert.Equal(input, output.ToArray());
 		}
 

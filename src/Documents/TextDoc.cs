@@ -217,7 +217,7 @@ namespace MivaDex.CloudPrnt.Documents
 		{
 			// The whole input is buffered in memory; only the bytes read are returned.
 			MemoryStream ms = new MemoryStream();
-			long lenRemaining = input.Length;
+			long lenRemaining = input.CanSeek ? input.Length : -1; // a stream that cannot seek has no Length
 			input.CopyTo(ms);
 			return ms.ToArray();
 		}
