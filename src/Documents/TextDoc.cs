@@ -108,9 +108,9 @@ namespace MivaDex.CloudPrnt.Documents
 		{
 			// Patterns are built even when unused; a pattern value of 0 is what suppresses the
 			// buzzer below.
-			var mBuzzerStartPattern = docGen.BuzzerPattern(1, JobConversionOptions.BuzzerStartPattern, 200, 200);
-			var mBuzzerEndPattern = docGen.BuzzerPattern(1, JobConversionOptions.BuzzerEndPattern, 200, 200);
-			var mOpenCashDrawer = docGen.OpenCashDrawer(1, 200, 100);
+			var buzzerStartPattern = docGen.BuzzerPattern(1, JobConversionOptions.BuzzerStartPattern, 200, 200);
+			var buzzerEndPattern = docGen.BuzzerPattern(1, JobConversionOptions.BuzzerEndPattern, 200, 200);
+			var openCashDrawer = docGen.OpenCashDrawer(1, 200, 100);
 
 			byte[] cutBytes;
 			// With no cut type, a feed to the cutter is still produced through PartialCut so the
@@ -165,11 +165,11 @@ namespace MivaDex.CloudPrnt.Documents
 
 			if (JobConversionOptions.OpenCashDrawer == DrawerOpenTime.StartOfJob)
 			{
-				outStream.Write(mOpenCashDrawer, 0, mOpenCashDrawer.Length);
+				outStream.Write(openCashDrawer, 0, openCashDrawer.Length);
 			}
 			if (JobConversionOptions.BuzzerStartPattern != 0)
 			{
-				outStream.Write(mBuzzerStartPattern, 0, mBuzzerStartPattern.Length);
+				outStream.Write(buzzerStartPattern, 0, buzzerStartPattern.Length);
 			}
 
 			// Width is set after the start-of-job drawer and buzzer commands but before any text,
@@ -191,11 +191,11 @@ namespace MivaDex.CloudPrnt.Documents
 
 			if (JobConversionOptions.OpenCashDrawer == DrawerOpenTime.EndOfJob)
 			{
-				outStream.Write(mOpenCashDrawer, 0, mOpenCashDrawer.Length);
+				outStream.Write(openCashDrawer, 0, openCashDrawer.Length);
 			}
 			if (JobConversionOptions.BuzzerEndPattern != 0)
 			{
-				outStream.Write(mBuzzerEndPattern, 0, mBuzzerEndPattern.Length);
+				outStream.Write(buzzerEndPattern, 0, buzzerEndPattern.Length);
 			}
 
 			// Hold-print control is the last thing written in the job.
@@ -249,9 +249,9 @@ namespace MivaDex.CloudPrnt.Documents
 		// Selects code page 1252 on the printer, then sends the document text converted from UTF-8 to code page 1252
 		private void sendLanguageEncodingCommand(byte[] document, Stream outStream)
 		{
-			byte[] mSetEncodingCommand = { 0x1B, 0x1D, 0x74, 0x20 };
+			byte[] setEncodingCommand = { 0x1B, 0x1D, 0x74, 0x20 };
 
-			outStream.Write(mSetEncodingCommand, 0, mSetEncodingCommand.Length);
+			outStream.Write(setEncodingCommand, 0, setEncodingCommand.Length);
 
 			Encoding utf8 = System.Text.Encoding.UTF8;
 			var docString = utf8.GetString(document);
