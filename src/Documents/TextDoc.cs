@@ -61,7 +61,7 @@ namespace MivaDex.CloudPrnt.Documents
 			// throws.
 			if (mInputStream != null)
 			{
-				document = convertOutputStreamToBytes(mInputStream);
+				document = convertInputStreamToBytes(mInputStream);
 			}
 			else if (!string.IsNullOrEmpty(mFilename))
 			{
@@ -213,7 +213,7 @@ namespace MivaDex.CloudPrnt.Documents
 		}
 
 		// Reads all of the data from the input stream and returns it as a byte array
-		private byte[] convertOutputStreamToBytes(Stream input)
+		private byte[] convertInputStreamToBytes(Stream input)
 		{
 			// The whole input is buffered in memory; only the bytes read are returned.
 			MemoryStream ms = new MemoryStream();
