@@ -217,7 +217,6 @@ namespace MivaDex.CloudPrnt.Documents
 		{
 			// The whole input is buffered in memory; only the bytes read are returned.
 			MemoryStream ms = new MemoryStream();
-			long lenRemaining = input.CanSeek ? input.Length : -1; // a stream that cannot seek has no Length
 			input.CopyTo(ms);
 			return ms.ToArray();
 		}
@@ -253,8 +252,7 @@ namespace MivaDex.CloudPrnt.Documents
 
 			outStream.Write(setEncodingCommand, 0, setEncodingCommand.Length);
 
-			Encoding utf8 = System.Text.Encoding.UTF8;
-			var docString = utf8.GetString(document);
+			var docString = System.Text.Encoding.UTF8.GetString(document);
 			// Code-page encodings such as 1252 are unavailable on .NET Standard until this
 			// provider is registered; repeated registration on each call is harmless.
 			System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
